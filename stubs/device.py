@@ -46,7 +46,7 @@ def send(text):
 
 
 def check(record):
-    """The record's (address, data) when it is a valid Intel HEX record, else None."""
+    """The record's (address, type, data) when it is a valid Intel HEX record, else None."""
     try:
         raw = bytes.fromhex(record[1:].decode())
     except ValueError:
