@@ -366,6 +366,9 @@ namespace FirmwareUpdater
 
         private void AbortButton_Click(object sender, EventArgs e)
         {
+            // The progress bar shows only while an update runs; closing then would cut the flash short.
+            if (this.FWProgressBar.Visible)
+                return;
             this.Close();
         }
 
@@ -376,6 +379,8 @@ namespace FirmwareUpdater
             MessageBox.Show("Please Note: The Lightning Bug Plus will automaticallly power down during this step");
 
             UpdateButton.Text = "! PROCESSING - DO NOT INTERRUPT !";
+            // Off while the update runs, so that a click during its pauses cannot start a second one.
+            UpdateButton.Enabled = false;
 
             if (FW_Update())
             {
@@ -420,25 +425,33 @@ namespace FirmwareUpdater
 
             outData[0] = '~';
 
-            TestPort.Write(outData, 0, 1);
-            PauseForMilliSeconds(1500);
-            while (TestPort.BytesToRead > 0)
+            try
             {
-                inData[ibytenum++] = (char)TestPort.ReadByte();
-                if (ibytenum > 999)
-                    break;
-            }
+                TestPort.Write(outData, 0, 1);
+                PauseForMilliSeconds(1500);
+                while (TestPort.BytesToRead > 0)
+                {
+                    inData[ibytenum++] = (char)TestPort.ReadByte();
+                    if (ibytenum > 999)
+                        break;
+                }
 
-            outData[0] = '~';
-            TestPort.Write(outData, 0, 1);
-            PauseForMilliSeconds(1500);
-            // Replies from both '~' commands land in the same buffer; ibytenum is not reset in
-            // between.
-            while (TestPort.BytesToRead > 0)
+                outData[0] = '~';
+                TestPort.Write(outData, 0, 1);
+                PauseForMilliSeconds(1500);
+                // Replies from both '~' commands land in the same buffer; ibytenum is not reset in
+                // between.
+                while (TestPort.BytesToRead > 0)
+                {
+                    inData[ibytenum++] = (char)TestPort.ReadByte();
+                    if (ibytenum > 999)
+                        break;
+                }
+            }
+            catch (Exception Ex)
             {
-                inData[ibytenum++] = (char)TestPort.ReadByte();
-                if (ibytenum > 999)
-                    break;
+                MessageBox.Show(Ex.Message);
+                return false;
             }
             char cInChar;
 

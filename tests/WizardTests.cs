@@ -147,6 +147,30 @@ namespace FirmwareUpdater.Tests
         }
 
         [Fact]
+        public void UpdateIgnoresUpdateAndAbortWhileFlashing()
+        {
+            using (var wizard = new Wizard())
+            {
+                wizard.ToStep5("--fw 1.5 --gen 2");
+                Action clicks = () =>
+                {
+                    wizard.Click("UpdateButton");
+                    typeof(Main).GetMethod("AbortButton_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(wizard.Form, new object[] { null, EventArgs.Empty });
+                };
+                wizard.Device.OutputDataReceived += (s, e) =>
+                {
+                    if (e.Data == "record 0000")
+                        wizard.Form.BeginInvoke(clicks);
+                };
+                wizard.Click("Step5NextButton", "UpdateButton");
+                Assert.Single(wizard.Messages);
+                Assert.True(wizard.Control<Button>("Step6NextButton").Enabled);
+                Wizard.WaitFor(() => wizard.Log().Any(l => l.StartsWith("running")));
+                Assert.Contains("running firmware: 224 bytes at 0000-00DF", wizard.Log());
+            }
+        }
+
+        [Fact]
         public void UpdateFailsAndClosesWhenTheDeviceIsUnplugged()
         {
             using (var wizard = new Wizard())
