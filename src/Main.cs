@@ -670,12 +670,10 @@ namespace FirmwareUpdater
                     {
                         MessageBox.Show("Please connect a battery now", "INSTALL BATTERY");
                         AdjustSettings popup = new AdjustSettings();
-                        {
                         popup.sASComPort = sLBCompPort;
                         // The dialog gets the same open SerialPort instance, not a new connection.
                         popup.TestPort = TestPort;
                         popup.sFW_Ver = sFWVersion.Trim();
-                        }
                         popup.ShowDialog();
 
                     }
