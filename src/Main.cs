@@ -464,7 +464,7 @@ namespace FirmwareUpdater
                 ProgramGen = 2;
 
             PauseForMilliSeconds(1500);
-            int iCount, iLineCount;
+            int iCount;
             string sHexData;
             System.IO.FileStream fsHexFile;
             string[] sFilenames;
@@ -547,7 +547,7 @@ namespace FirmwareUpdater
                     break;
 
                 case 2:
-                    iLineCount = 0;
+                    iCount = 0;
                     fsHexFile = System.IO.File.Create("tempfw");
                     sFilenames = new string[100];
                     sManifestResourceNames = Assembly.GetExecutingAssembly().GetManifestResourceNames();
@@ -555,7 +555,7 @@ namespace FirmwareUpdater
                     {
                         if (sRn.Contains("GEN2"))
                         {
-                            sFilenames[iLineCount++] = sRn;
+                            sFilenames[iCount++] = sRn;
                         }
                     }
 
