@@ -258,7 +258,7 @@ namespace FirmwareUpdater
                     // count as already known and are skipped.
                     foreach (var NewPort in sNewComPortArray)
                     {
-                        if (!this.sOldComPortArray.AsQueryable().Contains(NewPort))
+                        if (!this.sOldComPortArray.Contains(NewPort))
                         {
                             sLBCompPort = NewPort;
                             break;
